@@ -1,5 +1,5 @@
 #!/bin/bash
-# ./school.sh test | db | site | stop
+# ./school.sh test | db | site | stop | client [SITE-ADDRESS] [SECONDS]
 set -e
 cd "$(dirname "$0")"
 WEB=$PWD/001_SilverlightApplicationSchool/SilverlightApplicationSchool.Web
@@ -39,12 +39,16 @@ case "$1" in
     db) db ;;
     site) db; dotnet build School.slnx; site ;;
     stop) stop ;;
+    client)
+        cd 001_SilverlightApplicationSchool/src/bin/Debug/net48
+        mono Silverlight.exe "SilverlightApplicationSchool.App, SilverlightApplicationSchool" "${2:-$SCHOOL_SITE}" "${3:-5}"
+        ;;
     test)
         dotnet build School.slnx
         db
         site
         trap stop EXIT
-        dotnet test School.slnx --no-build
+        dotnet test School.slnx --no-build -m:1
         ;;
-    *) echo "usage: $0 test|db|site|stop"; exit 2 ;;
+    *) echo "usage: $0 test|db|site|stop|client [SITE-ADDRESS] [SECONDS]"; exit 2 ;;
 esac
