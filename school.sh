@@ -22,7 +22,7 @@ site() {
     (cd "$WEB" && exec setsid fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:9000 >/tmp/school-fastcgi.log 2>&1 & echo $! >/tmp/school-fastcgi.pid)
     nginx -p "$WEB/" -c nginx.conf
     for i in $(seq 60); do
-        curl -sf -o /dev/null http://127.0.0.1:8080/SilverlightApplicationSchool-Web-DomainServiceSchool.svc/GetDepartments && return
+        curl -sf -o /dev/null "${SCHOOL_SITE}SilverlightApplicationSchool-Web-DomainServiceSchool.svc/GetDepartments" && return
         sleep 1
     done
     echo "the site did not answer; see /tmp/school-fastcgi.log" >&2
@@ -46,8 +46,8 @@ case "$1" in
     test)
         dotnet build School.slnx
         db
-        site
         trap stop EXIT
+        site
         dotnet test School.slnx --no-build -m:1
         ;;
     *) echo "usage: $0 test|db|site|stop|client [SITE-ADDRESS] [SECONDS]"; exit 2 ;;
