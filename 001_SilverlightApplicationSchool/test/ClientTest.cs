@@ -22,14 +22,17 @@ namespace SilverlightApplicationSchool.Test
     {
         internal static readonly Uri Site = new Uri(Environment.GetEnvironmentVariable("SCHOOL_SITE"));
 
-        internal static object Scalar(string sql, object value)
+        internal static object Scalar(string sql, object value = null)
         {
             string entity = ConfigurationManager.ConnectionStrings["SchoolEntities"].ConnectionString;
             using (NpgsqlConnection connection = new NpgsqlConnection(new EntityConnectionStringBuilder(entity).ProviderConnectionString))
             using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
             {
                 connection.Open();
-                command.Parameters.AddWithValue("value", value);
+                if (value != null)
+                {
+                    command.Parameters.AddWithValue("value", value);
+                }
                 return command.ExecuteScalar();
             }
         }
@@ -67,7 +70,7 @@ namespace SilverlightApplicationSchool.Test
         [TestMethod]
         public void TheAppListsTheDepartmentsAndHoldsTheWebContext()
         {
-            int departments = Convert.ToInt32(Scalar("SELECT count(*) FROM \"Department\" WHERE @value", true));
+            int departments = Convert.ToInt32(Scalar("SELECT count(*) FROM \"Department\""));
             ListBox list;
             string output = RunApp(Site, (l, o) => l != null && l.Items.Count == departments, out list);
             Assert.AreEqual(departments, list.Items.Count);
@@ -89,13 +92,13 @@ namespace SilverlightApplicationSchool.Test
         public void EachQueryLoadsItsSet()
         {
             DomainServiceSchool context = Context();
-            Assert.AreEqual(Scalar("SELECT count(*) FROM \"Course\" WHERE @value", true), (long)Wait(context.Load(context.GetCoursesQuery())).Entities.Count());
-            Assert.AreEqual(Scalar("SELECT count(*) FROM \"Department\" WHERE @value", true), (long)Wait(context.Load(context.GetDepartmentsQuery())).Entities.Count());
-            Assert.AreEqual(Scalar("SELECT count(*) FROM \"OfficeAssignment\" WHERE @value", true), (long)Wait(context.Load(context.GetOfficeAssignmentsQuery())).Entities.Count());
-            Assert.AreEqual(Scalar("SELECT count(*) FROM \"OnlineCourse\" WHERE @value", true), (long)Wait(context.Load(context.GetOnlineCoursesQuery())).Entities.Count());
-            Assert.AreEqual(Scalar("SELECT count(*) FROM \"OnsiteCourse\" WHERE @value", true), (long)Wait(context.Load(context.GetOnsiteCoursesQuery())).Entities.Count());
-            Assert.AreEqual(Scalar("SELECT count(*) FROM \"Person\" WHERE @value", true), (long)Wait(context.Load(context.GetPeopleQuery())).Entities.Count());
-            Assert.AreEqual(Scalar("SELECT count(*) FROM \"StudentGrade\" WHERE @value", true), (long)Wait(context.Load(context.GetStudentGradesQuery())).Entities.Count());
+            Assert.AreEqual(Scalar("SELECT count(*) FROM \"Course\""), (long)Wait(context.Load(context.GetCoursesQuery())).Entities.Count());
+            Assert.AreEqual(Scalar("SELECT count(*) FROM \"Department\""), (long)Wait(context.Load(context.GetDepartmentsQuery())).Entities.Count());
+            Assert.AreEqual(Scalar("SELECT count(*) FROM \"OfficeAssignment\""), (long)Wait(context.Load(context.GetOfficeAssignmentsQuery())).Entities.Count());
+            Assert.AreEqual(Scalar("SELECT count(*) FROM \"OnlineCourse\""), (long)Wait(context.Load(context.GetOnlineCoursesQuery())).Entities.Count());
+            Assert.AreEqual(Scalar("SELECT count(*) FROM \"OnsiteCourse\""), (long)Wait(context.Load(context.GetOnsiteCoursesQuery())).Entities.Count());
+            Assert.AreEqual(Scalar("SELECT count(*) FROM \"Person\""), (long)Wait(context.Load(context.GetPeopleQuery())).Entities.Count());
+            Assert.AreEqual(Scalar("SELECT count(*) FROM \"StudentGrade\""), (long)Wait(context.Load(context.GetStudentGradesQuery())).Entities.Count());
             Assert.AreEqual(Scalar("SELECT \"Name\" FROM \"Department\" WHERE \"DepartmentID\" = @value", 1), context.Departments.Single(d => d.DepartmentID == 1).Name);
         }
     }

@@ -44,7 +44,7 @@ namespace TestProjectWeb
         public void GetDepartmentsReturnsTheDepartments()
         {
             Department[] departments = Call<Department[]>("GetDepartments");
-            Assert.AreEqual(SchoolEntitiesDataTest.Scalar("SELECT string_agg(\"Name\", ',' ORDER BY \"DepartmentID\") FROM \"Department\" WHERE @id = 0", 0),
+            Assert.AreEqual(SchoolEntitiesDataTest.Scalar("SELECT string_agg(\"Name\", ',' ORDER BY \"DepartmentID\") FROM \"Department\""),
                 string.Join(",", departments.OrderBy(d => d.DepartmentID).Select(d => d.Name)));
         }
 

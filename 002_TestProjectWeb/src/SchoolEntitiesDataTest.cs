@@ -26,7 +26,7 @@ namespace TestProjectWeb
             SchoolConnection = ConfigurationManager.ConnectionStrings["SchoolEntities"].ConnectionString;
         }
 
-        public static object Scalar(string sql, int id)
+        public static object Scalar(string sql, int id = 0)
         {
             using (NpgsqlConnection connection = new NpgsqlConnection(new EntityConnectionStringBuilder(SchoolConnection).ProviderConnectionString))
             using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
@@ -43,7 +43,7 @@ namespace TestProjectWeb
             using (SchoolEntities entities = new SchoolEntities(SchoolConnection))
             {
                 Department[] departments = entities.Departments.ToArray();
-                Assert.AreEqual(Convert.ToInt32(Scalar("SELECT count(*) FROM \"Department\" WHERE @id = 0", 0)), departments.Length);
+                Assert.AreEqual(Convert.ToInt32(Scalar("SELECT count(*) FROM \"Department\"")), departments.Length);
                 Department first = departments.Single(d => d.DepartmentID == 1);
                 Assert.AreEqual(Scalar("SELECT \"Name\" FROM \"Department\" WHERE \"DepartmentID\" = @id", 1), first.Name);
                 Assert.AreEqual(2, entities.Courses.Where(c => c.DepartmentID == first.DepartmentID).ToArray().Length);

@@ -1,6 +1,6 @@
 // Stand-in: an Entity Framework 4 store provider for PostgreSQL. EF4 ships none and no served package has one,
 // so this one hands the ADO.NET work to Npgsql and turns the command trees that EF4 builds for the School model
-// (project, filter, sort and limit over scans; insert, update and delete with RETURNING) into PostgreSQL,
+// (project and filter over scans; insert, update and delete with RETURNING) into PostgreSQL,
 // with every value sent as a parameter.
 using System;
 using System.Collections.Generic;
@@ -22,21 +22,6 @@ namespace EF4PostgreSql
         public override DbConnection CreateConnection()
         {
             return NpgsqlFactory.Instance.CreateConnection();
-        }
-
-        public override DbCommand CreateCommand()
-        {
-            return NpgsqlFactory.Instance.CreateCommand();
-        }
-
-        public override DbParameter CreateParameter()
-        {
-            return NpgsqlFactory.Instance.CreateParameter();
-        }
-
-        public override DbConnectionStringBuilder CreateConnectionStringBuilder()
-        {
-            return NpgsqlFactory.Instance.CreateConnectionStringBuilder();
         }
 
         public object GetService(Type serviceType)
@@ -76,7 +61,7 @@ namespace EF4PostgreSql
     {
         private const string Xml =
             "<ProviderManifest Namespace=\"PostgreSql\" xmlns=\"http://schemas.microsoft.com/ado/2006/04/edm/providermanifest\"><Types>" +
-            "<Type Name=\"int4\" PrimitiveTypeKind=\"Int32\" /><Type Name=\"bool\" PrimitiveTypeKind=\"Boolean\" />" +
+            "<Type Name=\"int4\" PrimitiveTypeKind=\"Int32\" />" +
             "<Type Name=\"text\" PrimitiveTypeKind=\"String\"><FacetDescriptions>" +
             "<MaxLength Minimum=\"1\" Maximum=\"1073741823\" DefaultValue=\"1073741823\" Constant=\"false\" />" +
             "<Unicode DefaultValue=\"true\" Constant=\"true\" /><FixedLength DefaultValue=\"false\" Constant=\"true\" /></FacetDescriptions></Type>" +
@@ -115,7 +100,6 @@ namespace EF4PostgreSql
             switch (((PrimitiveType)type.EdmType).PrimitiveTypeKind)
             {
                 case PrimitiveTypeKind.Int32: return DbType.Int32;
-                case PrimitiveTypeKind.Boolean: return DbType.Boolean;
                 case PrimitiveTypeKind.Decimal: return DbType.Decimal;
                 case PrimitiveTypeKind.DateTime: return DbType.DateTime;
                 case PrimitiveTypeKind.Binary: return DbType.Binary;
@@ -148,13 +132,8 @@ namespace EF4PostgreSql
             DbInsertCommandTree insert = tree as DbInsertCommandTree;
             if (insert != null)
             {
-                string table = Table(insert.Target);
-                if (insert.SetClauses.Count == 0)
-                {
-                    return "INSERT INTO " + table + " DEFAULT VALUES" + this.Returning(insert.Returning);
-                }
                 IEnumerable<DbSetClause> clauses = insert.SetClauses.Cast<DbSetClause>();
-                return "INSERT INTO " + table + " (" + string.Join(", ", clauses.Select(c => this.Scalar(c.Property))) +
+                return "INSERT INTO " + Table(insert.Target) + " (" + string.Join(", ", clauses.Select(c => this.Scalar(c.Property))) +
                     ") VALUES (" + string.Join(", ", clauses.Select(c => this.Scalar(c.Value))) + ")" + this.Returning(insert.Returning);
             }
             DbUpdateCommandTree update = tree as DbUpdateCommandTree;
@@ -200,21 +179,12 @@ namespace EF4PostgreSql
         {
             switch (e.ExpressionKind)
             {
-                case DbExpressionKind.Scan:
-                    return "SELECT * FROM " + Quote(((DbScanExpression)e).Target.Name);
                 case DbExpressionKind.Project:
                     DbProjectExpression project = (DbProjectExpression)e;
                     return "SELECT " + this.Columns((DbNewInstanceExpression)project.Projection) + this.From(project.Input);
                 case DbExpressionKind.Filter:
                     DbFilterExpression filter = (DbFilterExpression)e;
                     return "SELECT *" + this.From(filter.Input) + " WHERE " + this.Scalar(filter.Predicate);
-                case DbExpressionKind.Sort:
-                    DbSortExpression sort = (DbSortExpression)e;
-                    return "SELECT *" + this.From(sort.Input) + " ORDER BY " +
-                        string.Join(", ", sort.SortOrder.Select(s => this.Scalar(s.Expression) + (s.Ascending ? " ASC" : " DESC")));
-                case DbExpressionKind.Limit:
-                    DbLimitExpression limit = (DbLimitExpression)e;
-                    return this.Query(limit.Argument) + " LIMIT " + this.Scalar(limit.Limit);
                 default:
                     throw new NotSupportedException("Query expression " + e.ExpressionKind);
             }
@@ -237,26 +207,10 @@ namespace EF4PostgreSql
                     return "@" + ((DbParameterReferenceExpression)e).ParameterName;
                 case DbExpressionKind.Null:
                     return "NULL";
-                case DbExpressionKind.IsNull:
-                    return "(" + this.Scalar(((DbIsNullExpression)e).Argument) + " IS NULL)";
-                case DbExpressionKind.Not:
-                    return "(NOT " + this.Scalar(((DbNotExpression)e).Argument) + ")";
                 case DbExpressionKind.And:
                     return this.Binary((DbBinaryExpression)e, " AND ");
-                case DbExpressionKind.Or:
-                    return this.Binary((DbBinaryExpression)e, " OR ");
                 case DbExpressionKind.Equals:
                     return this.Binary((DbBinaryExpression)e, " = ");
-                case DbExpressionKind.NotEquals:
-                    return this.Binary((DbBinaryExpression)e, " <> ");
-                case DbExpressionKind.LessThan:
-                    return this.Binary((DbBinaryExpression)e, " < ");
-                case DbExpressionKind.LessThanOrEquals:
-                    return this.Binary((DbBinaryExpression)e, " <= ");
-                case DbExpressionKind.GreaterThan:
-                    return this.Binary((DbBinaryExpression)e, " > ");
-                case DbExpressionKind.GreaterThanOrEquals:
-                    return this.Binary((DbBinaryExpression)e, " >= ");
                 default:
                     throw new NotSupportedException("Scalar expression " + e.ExpressionKind);
             }

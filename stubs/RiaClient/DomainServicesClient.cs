@@ -69,14 +69,9 @@ namespace System.ServiceModel.DomainServices.Client
         Deleted
     }
 
-    [Flags]
     public enum EntitySetOperations
     {
-        None = 0,
-        Add = 1,
-        Edit = 2,
-        Remove = 4,
-        All = 7
+        All
     }
 
     public enum EntityOperationType
@@ -225,11 +220,6 @@ namespace System.ServiceModel.DomainServices.Client
             this.detach = detach;
         }
 
-        public int Count
-        {
-            get { return this.Count(); }
-        }
-
         public void Add(TEntity entity)
         {
             this.attach(entity);
@@ -267,11 +257,6 @@ namespace System.ServiceModel.DomainServices.Client
         internal EntityContainer Container;
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
-
-        public int Count
-        {
-            get { return this.Entities.Count; }
-        }
 
         internal abstract Type EntityType { get; }
 
@@ -446,17 +431,11 @@ namespace System.ServiceModel.DomainServices.Client
             this.serviceUri = serviceUri;
         }
 
-        /// <summary>
-        /// A relative service address is taken against the address the application came from.
-        /// </summary>
-        public Uri ServiceUri
-        {
-            get { return this.serviceUri.IsAbsoluteUri ? this.serviceUri : new Uri(Application.Current.Host.Source, this.serviceUri); }
-        }
-
         internal override object Invoke(string operation, Type resultType, object body, Type[] knownTypes)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(this.ServiceUri.AbsoluteUri + "/" + operation);
+            // A relative service address is taken against the address the application came from.
+            Uri service = this.serviceUri.IsAbsoluteUri ? this.serviceUri : new Uri(Application.Current.Host.Source, this.serviceUri);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(service.AbsoluteUri + "/" + operation);
             DataContractSerializer serializer = new DataContractSerializer(resultType, knownTypes);
             if (body != null)
             {
@@ -483,14 +462,13 @@ namespace System.ServiceModel.DomainServices.Client
 
     public abstract class DomainContext
     {
+        private readonly DomainClient domainClient;
         private EntityContainer entityContainer;
 
         protected DomainContext(DomainClient domainClient)
         {
-            this.DomainClient = domainClient;
+            this.domainClient = domainClient;
         }
-
-        public DomainClient DomainClient { get; private set; }
 
         public EntityContainer EntityContainer
         {
@@ -539,7 +517,7 @@ namespace System.ServiceModel.DomainServices.Client
             Type[] entityTypes = this.EntityTypes;
             this.Run(
                 operation,
-                () => this.DomainClient.Invoke(query.QueryName, typeof(TEntity[]), null, entityTypes),
+                () => this.domainClient.Invoke(query.QueryName, typeof(TEntity[]), null, entityTypes),
                 result => operation.Entities = this.EntityContainer.GetEntitySet<TEntity>().Merge((TEntity[])result).Cast<TEntity>().ToList(),
                 "Load operation failed for query '" + query.QueryName + "'. ");
             return operation;
@@ -567,7 +545,7 @@ namespace System.ServiceModel.DomainServices.Client
             Type[] entityTypes = this.EntityTypes;
             this.Run(
                 operation,
-                () => this.DomainClient.Invoke("SubmitChanges", typeof(ChangeSetEntry[]), entries.ToArray(), entityTypes),
+                () => this.domainClient.Invoke("SubmitChanges", typeof(ChangeSetEntry[]), entries.ToArray(), entityTypes),
                 result =>
                 {
                     foreach (ChangeSetEntry entry in (ChangeSetEntry[])result)
