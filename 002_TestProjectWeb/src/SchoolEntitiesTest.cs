@@ -39,21 +39,21 @@ namespace TestProjectWeb
         {
             //ConnectionString 中包含Metadata, Provider, Provider Connection String  
             string provider = "System.Data.SqlClient";
-            string providerConnectionString = "dbhost.example\\sqlexpress";
+            string dataSource = "dbhost.example\\sqlexpress";
             string database = "School";
             var sqlBuilder = new System.Data.SqlClient.SqlConnectionStringBuilder();
-            sqlBuilder.DataSource = providerConnectionString;
+            sqlBuilder.DataSource = dataSource;
             sqlBuilder.InitialCatalog = database;
             // With integrated security off, the UserID and Password below are sent as SQL login
             // credentials.
             sqlBuilder.IntegratedSecurity = false;
             sqlBuilder.UserID = "sa";
             sqlBuilder.Password = "<password>";
-            string provider_ConnectionString = sqlBuilder.ToString();
+            string providerConnectionString = sqlBuilder.ToString();
 
             var entityBuilder = new EntityConnectionStringBuilder();
             entityBuilder.Provider = provider;
-            entityBuilder.ProviderConnectionString = provider_ConnectionString;
+            entityBuilder.ProviderConnectionString = providerConnectionString;
 
             entityBuilder.Provider = provider;
             entityBuilder.Metadata = @"res://*/ModelSchool.csdl|res://*/ModelSchool.ssdl|res://*/ModelSchool.msl";
