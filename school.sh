@@ -2,7 +2,7 @@
 # ./school.sh test | db | site | stop | client [SITE-ADDRESS] [SECONDS]
 set -e
 cd "$(dirname "$0")"
-WEB=$PWD/001_SilverlightApplicationSchool/SilverlightApplicationSchool.Web
+WEB=$PWD/SilverlightApplicationSchool.Web
 export MONO_IOMAP=all
 export SCHOOL_SITE=${SCHOOL_SITE:-http://127.0.0.1:8080/}
 
@@ -40,7 +40,7 @@ case "$1" in
     site) db; dotnet build School.slnx; site ;;
     stop) stop ;;
     client)
-        cd 001_SilverlightApplicationSchool/src/bin/Debug/net48
+        cd SilverlightApplicationSchool/bin/Debug/net48
         mono Silverlight.exe "SilverlightApplicationSchool.App, SilverlightApplicationSchool" "${2:-$SCHOOL_SITE}" "${3:-5}"
         ;;
     test)
